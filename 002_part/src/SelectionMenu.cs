@@ -77,10 +77,8 @@ public class SelectionMenu : MonoBehaviour
 
 		CurAccel = GameObject.Find ("CurAccel").GetComponent<RectTransform>();
 		CurTSpeed = GameObject.Find ("CurTSpeed").GetComponent<RectTransform>();
-		// CurControls is looked up under "CurNitro" and CurNitro under "CurControls", so each bar
-		// shows the other stat; swapping one lookup alone leaves both bars wrong.
-		CurControls = GameObject.Find ("CurNitro").GetComponent<RectTransform>();
-		CurNitro = GameObject.Find ("CurControls").GetComponent<RectTransform>();
+		CurControls = GameObject.Find ("CurControls").GetComponent<RectTransform>();
+		CurNitro = GameObject.Find ("CurNitro").GetComponent<RectTransform>();
 
 		// Stats are on a 0 to 10 scale mapped to bar width; an Accel of 7 gives an x scale of 0.7.
 		CurAccel.localScale = new Vector3( Accel[i]/10f, 1, 1);
