@@ -81,9 +81,11 @@ public class Example
 		case "buy": if (buy.activeSelf) menu.BuyVehicleNow (); return true;
 		case "video": menu.WatchVideoFun (); return true;
 		case "play":
-			if (arg != "" && play.activeSelf)
+			if (arg == "")
+				return false;
+			if (play.activeSelf)
 				menu.LoadLevel (arg);
-			return arg != "";
+			return true;
 		case "wait":
 			if (!float.TryParse (arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 				return false;
