@@ -9,8 +9,8 @@ using System;
 [RequireComponent(typeof (AudioSource))]
 public class SelectionMenu : MonoBehaviour
 {
-	bool NosPopUp = false;
-	float NosTimer;
+	bool MoneyPopUp = false;
+	float MoneyPopUpTimer;
 	public GameObject LoadingScreen;
 
 	Text Txt_AdColony;
@@ -90,19 +90,19 @@ public class SelectionMenu : MonoBehaviour
 
 	void Update()
 	{
-		if (NosPopUp)
+		if (MoneyPopUp)
 		{
 			// Unscaled time keeps the coin pop-up running for 1.2 seconds even if the game is
 			// paused through timeScale.
-			NosTimer += Time.unscaledDeltaTime;	
-			if (NosTimer >= 1.2f)
+			MoneyPopUpTimer += Time.unscaledDeltaTime;	
+			if (MoneyPopUpTimer >= 1.2f)
 			{
 				playersMoney.gameObject.GetComponent<Animator> ().enabled = false;
 				playersMoney.gameObject.GetComponent<RectTransform> ().localScale = new Vector3 (1f, 1f, 1f);
 				playersMoney.color = Color.white;
 	
-				NosPopUp = false;
-				NosTimer = 0.0f;
+				MoneyPopUp = false;
+				MoneyPopUpTimer = 0.0f;
 			} else {
 				playersMoney.gameObject.GetComponent<Animator> ().enabled = true;
 
@@ -269,13 +269,13 @@ public class SelectionMenu : MonoBehaviour
 		if(success)
 		{
 			Txt_AdColony.text = string.Empty;
-			// The reward amount from AdColony is added to the saved balance, then NosPopUp starts
+			// The reward amount from AdColony is added to the saved balance, then MoneyPopUp starts
 			// the coin animation.
 			Int_CurrentMoney = PlayerPrefs.GetInt("MyScore");
 			Int_CurrentMoney += amount;
 			PlayerPrefs.SetInt("MyScore", Int_CurrentMoney);
 			playersMoney.text = PlayerPrefs.GetInt ("MyScore").ToString ();
-			NosPopUp = true;
+			MoneyPopUp = true;
 		}else
 		{
 			Txt_AdColony.text = "Video Failed...";
