@@ -4,8 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job, each through the example's scene and commands, as a player would act on it.
-public class JobTests
+// Each test plays one thing the scripts do through the example's scene and commands, as a player would.
+public class ScriptTests
 {
 	class Crate : MonoBehaviour
 	{
@@ -13,7 +13,7 @@ public class JobTests
 		void Damage (float amount) { damage += amount; }
 	}
 
-	public JobTests ()
+	public ScriptTests ()
 	{
 		PlayerPrefs.DeleteAll ();
 		SpeedBooster.SpdBster = SpeedBooster.RoollerStnt = false;
